@@ -104,7 +104,7 @@ public class CameraService : MonoBehaviour, ICameraService
 		{
 			camConList.Add( GetCameraControllerByType(camType) );
 		}
-		shake.StartShake( camConList, power, time, true );
+		shake.StartShake( camConList, power, time, overrideShake );
 	}
 
 	public void StopCameraShake(){
