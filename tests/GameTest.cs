@@ -30,9 +30,9 @@ public abstract class GameTest : IDisposable
 		Program.Send(scene, "Start");
 	}
 
-	protected void Frames(int count, float deltaTime = 0.1f)
+	protected void Frames(int count)
 	{
-		for (int i = 0; i < count; i++) Program.Frame(scene, deltaTime);
+		for (int i = 0; i < count; i++) Program.Frame(scene, 0.1f);
 	}
 
 	protected static string CaptureLog(Action action)
