@@ -13,8 +13,8 @@ public class SaveService : MonoBehaviour, ISaveService
 	private int maxSlot = 3;
 	private int currentSlot;
 
-	private SaveData sessionProgress;
-	private SaveData sessionSettings;
+	private SaveData sessionProgress = new SaveData();
+	private SaveData sessionSettings = new SaveData();
 
 	public void Awake()
 	{
@@ -147,10 +147,21 @@ public class SaveService : MonoBehaviour, ISaveService
 		{
 
 			BinaryFormatter formatter = new BinaryFormatter();
-			FileStream file = File.OpenRead(filePath);
-			file.Position = 0; // iirc it had a warning when I tested this without this.
-			SaveData tempData = formatter.Deserialize(file) as SaveData;
-			file.Close();
+			formatter.Binder = new SaveDataBinder();
+			SaveData tempData;
+			try
+			{
+				using (FileStream file = File.OpenRead(filePath))
+				{
+					file.Position = 0; // iirc it had a warning when I tested this without this.
+					tempData = (SaveData)formatter.Deserialize(file);
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.LogError("Could not load file: '" + filePath + "'. | " + e.Message);
+				return;
+			}
 
 			switch (dataType)
 			{
@@ -177,7 +188,7 @@ public class SaveService : MonoBehaviour, ISaveService
 		string savePath = GetPathBySlotAndType(slot, dataType);
 
 		BinaryFormatter formatter = new BinaryFormatter();
-		FileStream file = File.Create(savePath);
+		MemoryStream file = new MemoryStream(); // serialized in memory first, so a failure leaves the old file whole
 		file.Position = 0; // prob unneeded
 		switch (dataType)
 		{
@@ -188,7 +199,7 @@ public class SaveService : MonoBehaviour, ISaveService
 				formatter.Serialize(file, sessionSettings);
 				break;
 		}
-		file.Close();
+		File.WriteAllBytes(savePath, file.ToArray());
 	}
 
 	public void WriteSessionForCurrentSlotToDisk(DataFileType dataType)

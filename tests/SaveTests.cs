@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 public class SaveTests : GameTest
@@ -53,6 +55,26 @@ public class SaveTests : GameTest
 
 		Boot();
 
+		Assert.True(ServiceLocator.Save.GetBool(Savekey.TutorialComplete, DataFileType.Progress));
+	}
+
+	[Fact]
+	public void AnUnreadableOrForeignFileIsRefusedAndTheStartGoesOn()
+	{
+		Directory.CreateDirectory(saveFolder);
+		File.WriteAllBytes(SaveFile("progress1"), new byte[] { 0, 1, 0, 0 });
+#pragma warning disable SYSLIB0011
+		using (FileStream file = File.Create(SaveFile("settings1")))
+			new BinaryFormatter().Serialize(file, new List<string> { "not a save" });
+#pragma warning restore SYSLIB0011
+
+		string log = CaptureLog(() => Boot());
+
+		Assert.Contains("Could not load file: '" + SaveFile("progress1"), log);
+		Assert.Contains("may not hold the type: System.Collections.Generic.List", log);
+		Assert.False(ServiceLocator.Save.DoesSavekeyExist(Savekey.Language));
+		ServiceLocator.Save.SetBool(Savekey.TutorialComplete, true, DataFileType.Progress, true);
+		Boot();
 		Assert.True(ServiceLocator.Save.GetBool(Savekey.TutorialComplete, DataFileType.Progress));
 	}
 
