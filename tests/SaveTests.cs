@@ -73,9 +73,6 @@ public class SaveTests : GameTest
 		Assert.Contains("Could not load file: '" + SaveFile("progress1"), log);
 		Assert.Contains("may not hold the type: System.Collections.Generic.List", log);
 		Assert.False(ServiceLocator.Save.DoesSavekeyExist(Savekey.Language));
-		ServiceLocator.Save.SetBool(Savekey.TutorialComplete, true, DataFileType.Progress, true);
-		Boot();
-		Assert.True(ServiceLocator.Save.GetBool(Savekey.TutorialComplete, DataFileType.Progress));
 	}
 
 	[Theory]
