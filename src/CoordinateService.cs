@@ -45,7 +45,7 @@ public class CoordinateService : MonoBehaviour, ICoordinateService
 
 	private float currentHeight;
 	private float currentWidth;
-	private float currentWidthHeighFraction;
+	private float currentWidthHeightFraction;
 	private AspectRatio currentAspectRatio;
 	private CoordinateSet currentCoordinateSet;
 
@@ -54,7 +54,7 @@ public class CoordinateService : MonoBehaviour, ICoordinateService
 		ConnectToServiceLocator();
 
 		UpdateWidthHeightFraction();
-		currentAspectRatio = GetRatioByFraction(currentWidthHeighFraction);
+		currentAspectRatio = GetRatioByFraction(currentWidthHeightFraction);
 
 		UpdateCoordinateSet();
 	}
@@ -93,9 +93,9 @@ public class CoordinateService : MonoBehaviour, ICoordinateService
 		currentHeight = Screen.height;
 		currentWidth = Screen.width;
 
-		currentWidthHeighFraction = currentWidth / currentHeight;
+		currentWidthHeightFraction = currentWidth / currentHeight;
 
-		return currentWidthHeighFraction;
+		return currentWidthHeightFraction;
 	}
 
 	private AspectRatio GetRatioByFraction(float fraction)
